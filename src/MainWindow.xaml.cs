@@ -145,6 +145,7 @@ namespace XamDataGridExportData
             field.Settings.CellMaxWidth = cellMaxWidth;
             field.Settings.CellWidth = cellWidth;
             field.IsExpandable = !isExpandable;
+            field.Visibility = objVisibility;
 
             return field;
         }
@@ -163,6 +164,7 @@ namespace XamDataGridExportData
             field.Settings.CellMaxWidth = cellMaxWidth;
             field.Settings.CellWidth = cellWidth;
             field.IsExpandable = !isExpandable;
+            field.Visibility = objVisibility;
             field.ActualPosition = actualPosition;
 
             return field;
