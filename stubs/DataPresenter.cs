@@ -164,15 +164,13 @@ namespace Infragistics.Windows.DataPresenter
         }
     }
 
+    /// <summary>
+    /// A group of records that share a value. Nothing groups, so the grid never makes one.
+    /// </summary>
     public class GroupByRecord : Record
     {
-        public GroupByRecord()
-        {
-            ChildRecords = new RecordCollectionBase(new List<Record>());
-        }
-
-        public RecordCollectionBase ChildRecords { get; private set; }
-        public string Description { get; set; }
+        public RecordCollectionBase ChildRecords { get; internal set; }
+        public string Description { get; internal set; }
 
         public override bool HasChildren
         {
