@@ -206,23 +206,23 @@ namespace Infragistics.Windows.DataPresenter
             set
             {
                 _dataSource = value;
-                Records = value == null ? null : CreateRecords(value, null, null);
+                Records = value == null ? null : CreateRecords(value, null);
             }
         }
 
-        private RecordCollectionBase CreateRecords(IEnumerable items, ExpandableFieldRecord container, DataRecord owner)
+        private RecordCollectionBase CreateRecords(IEnumerable items, ExpandableFieldRecord container)
         {
             List<Record> records = new List<Record>();
             foreach (object item in items)
             {
-                DataRecord record = new DataRecord { Index = records.Count, ParentRecord = container, ParentDataRecord = owner, FieldLayout = GetFieldLayout(item.GetType()) };
+                DataRecord record = new DataRecord { Index = records.Count, ParentRecord = container, ParentDataRecord = container == null ? null : container.ParentDataRecord, FieldLayout = GetFieldLayout(item.GetType()) };
                 record.Cells = record.FieldLayout.Fields.Select(field => new Cell(field, item.GetType().GetProperty(field.Name).GetValue(item, null))).ToList().AsReadOnly();
 
                 List<ExpandableFieldRecord> childRecords = new List<ExpandableFieldRecord>();
                 foreach (Cell cell in record.Cells.Where(cell => cell.Field.IsExpandableResolved))
                 {
                     ExpandableFieldRecord childRecord = new ExpandableFieldRecord { Index = childRecords.Count, ParentRecord = record, ParentDataRecord = record };
-                    childRecord.ChildRecords = CreateRecords((IEnumerable)cell.Value ?? new object[0], childRecord, record);
+                    childRecord.ChildRecords = CreateRecords((IEnumerable)cell.Value ?? new object[0], childRecord);
                     childRecords.Add(childRecord);
                 }
                 record.ChildRecords = childRecords.AsReadOnly();
