@@ -279,15 +279,17 @@ namespace XamDataGridExportData
         {
             try
             {
-                System.Diagnostics.Process process = new System.Diagnostics.Process();
-                // With only a file name set, the file opens in the application associated with its
-                // extension.
-                process.StartInfo.FileName = path;
-                bool processStatus = process.Start();
-                // WaitForInputIdle throws if the started process has no message loop. The catch
-                // below swallows that, as it does any start failure.
-                if (processStatus)
-                    process.WaitForInputIdle();
+                using (System.Diagnostics.Process process = new System.Diagnostics.Process())
+                {
+                    // With only a file name set, the file opens in the application associated with
+                    // its extension.
+                    process.StartInfo.FileName = path;
+                    bool processStatus = process.Start();
+                    // WaitForInputIdle throws if the started process has no message loop. The catch
+                    // below swallows that, as it does any start failure.
+                    if (processStatus)
+                        process.WaitForInputIdle();
+                }
             }
             catch (Exception)
             {
@@ -329,9 +331,12 @@ namespace XamDataGridExportData
 
                     Export(xamDataGrid, path);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    // An empty return tells ExportToExcel not to try opening the file.
+                    // An empty return tells ExportToExcel not to try opening the file. The next
+                    // export starts again at the top of the worksheet.
+                    excelWorksheetCounter = 0;
+                    MessageBox.Show(ex.Message);
                     path = string.Empty;
                 }              
             }
@@ -355,9 +360,9 @@ namespace XamDataGridExportData
             string extCompare = lastFile.Substring(extOccurNo);
             if (!string.IsNullOrEmpty(extCompare))
             {
-                // Any extension containing ".xlsx" selects the 2007 format. Every other extension
+                // An extension ending in ".xlsx" selects the 2007 format. Every other extension
                 // selects 97-2003.
-                if (extCompare.Contains(".xlsx")) excelWorkbook.SetCurrentFormat(WorkbookFormat.Excel2007);
+                if (extCompare.EndsWith(".xlsx")) excelWorkbook.SetCurrentFormat(WorkbookFormat.Excel2007);
                 else excelWorkbook.SetCurrentFormat(WorkbookFormat.Excel97To2003);
             }
             // Rows are written depth-first, starting at the current worksheet counter.
