@@ -12,11 +12,9 @@ using Infragistics.Excel;
 
 namespace XamDataGridExportData
 {
-#pragma warning disable 1587
     /// <summary>
     /// Window that shows the update multiple log and exports it to Excel.
     /// </summary>
-#pragma warning restore 1587
     public partial class MainWindow : Window
     {
         #region GenericMethodDataMemberDeclaration
