@@ -348,10 +348,9 @@ namespace XamDataGridExportData
         /// <param name="FileName"></param>
         public void Export(DataPresenterBase xamDataGrid, string FileName)
         {
-            string fileWithExtension = FileName;
             // The extension starts at the first '.' of the last path segment. For example,
             // "C:\r\a.b.xls" gives ".b.xls".
-            string[] fileSplit = fileWithExtension.Split('\\');
+            string[] fileSplit = FileName.Split('\\');
             int fileLength = fileSplit.Length;
             string lastFile = fileSplit[fileLength - 1];
             int extOccurNo = lastFile.IndexOf('.');
@@ -430,7 +429,7 @@ namespace XamDataGridExportData
                 if (record.ParentRecord.GetType() == typeof(GroupByRecord))
                     worksheetRow.Hidden = !(record.ParentRecord.IsExpanded);
                 else
-                    worksheetRow.Hidden = !(((DataRecord)record.ParentDataRecord).IsExpanded);
+                    worksheetRow.Hidden = !(record.ParentDataRecord.IsExpanded);
             }
             for (int i = 0; i < record.FieldLayout.Fields.Count; i++)
             {
@@ -487,7 +486,7 @@ namespace XamDataGridExportData
                     }
                     else
                     {
-                        worksheetRow.Hidden = !(((DataRecord)record.ParentDataRecord).IsExpanded);
+                        worksheetRow.Hidden = !(record.ParentDataRecord.IsExpanded);
                     }
                     worksheetRow.OutlineLevel = level;
                 }
