@@ -44,8 +44,8 @@ namespace XamDataGridExportData
 
         /// <summary>
         /// Chooses where cell values go. When true, a value goes to the field's ActualPosition
-        /// column shifted by the nesting level. When false, it goes to the cell's index. The shown
-        /// code never assigns it again after this initializer.
+        /// column shifted by the nesting level. When false, it goes to the cell's index. Nothing
+        /// assigns it again after this initializer.
         /// </summary>
         bool IsActualPositionExist = true;
         #endregion
